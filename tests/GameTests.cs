@@ -74,6 +74,93 @@ public class GameTests
 		Assert.Equal("I'm red", Find("playerRed").GetComponent<PlayerController>().whoAreYou());
 	}
 
+	[Fact]
+	public void EachPlayerPlacesThePawnOnALitTileOfTheOwnEdge()
+	{
+		StartAndLookDown();
+		Assert.Equal("-3,-3 -3,-2 -3,-1 -3,0 -3,1 -3,2 -3,3", Lit());
+		Click(0, 0);
+		Assert.False(Find("playerRed").activeSelf);
+		Click(-3, 0);
+		Assert.Equal(new Vector2(-3, 0), Find("playerRed").GetComponent<PlayerController>().position);
+		Assert.Equal("3,-3 3,-2 3,-1 3,0 3,1 3,2 3,3", Lit());
+		Click(3, 1);
+		Assert.True(Find("playerBlue").activeSelf && Lit() == "");
+	}
+
+	[Fact]
+	public void APawnClickedLightsItsMovesAndGlidesToTheLitTileClicked()
+	{
+		StartAndLookDown();
+		Click(-3, 0);
+		Click(3, 0);
+		Click(3, 0);
+		Assert.Equal("", Lit());
+		Click(-3, 0);
+		Assert.Equal("-3,-1 -2,0 -3,1", Lit());
+		Click(-3, 0);
+		Assert.Equal("", Lit());
+		Move(-3, 0, -2, 0);
+		Assert.Equal(new Vector3(-5, 1.1f, 0), Find("playerRed").transform.position);
+		Assert.Contains("sound: playerRed plays", heard);
+		Assert.True(Drawn("texture texBluePlayer"));
+	}
+
+	[Fact]
+	public void APawnNextToTheOtherLightsTheOthersFreeNeighbours()
+	{
+		StartAndLookDown();
+		PlaceAndApproach();
+		Click(1, 0);
+		Assert.Equal("0,-1 1,-1 -1,0 2,0 0,1 1,1", Lit());
+	}
+
+	[Fact]
+	public void PlacedWallsBlockMovesAndCostAWall()
+	{
+		StartAndLookDown();
+		Click(-3, 0);
+		Click(3, 0);
+		Run("key Tab", "key Tab");
+		Assert.Empty(Walls());
+		Run("key Tab");
+		Click(-3, 0, "point", 8);
+		Assert.Equal(-6.25f, Walls()[0].transform.position.x);
+		Click(-3, 0, "click", 8);
+		Assert.Equal(8, RedWallsInHud());
+		Assert.True(Drawn("texture texBluePlayer"));
+		Run("key Tab");
+		Click(-3, 0, "rclick", 0, 8);
+		Click(-3, 0, "click", 0, 8);
+		Assert.Equal(WallController.directions.HORIZONTAL, Walls()[1].direction);
+		Click(-3, 0);
+		Assert.Equal("-3,1", Lit());
+	}
+
+	[Fact]
+	public void TabDoesNothingWithNoWallsLeft()
+	{
+		StartAndLookDown();
+		Find("GuiController").GetComponent<GuiController>().wallsRedPlayer = 0;
+		Run("key Tab");
+		Assert.Empty(Walls());
+	}
+
+	[Fact]
+	public void APawnOnTheFarColumnWins()
+	{
+		StartAndLookDown();
+		PlaceAndApproach();
+		Move(1, 0, -1, 0);
+		Move(0, 0, 1, 0);
+		Move(-1, 0, -2, 0);
+		Move(1, 0, 2, 0);
+		Move(-2, 0, -3, 0);
+		Assert.True(Drawn("label \"Bob WINS\"") && Drawn("label \"Game Over\""));
+		Assert.Contains("sound: WinnerCelebration plays", heard);
+		Assert.Contains("sound: Pianola stops", heard);
+	}
+
 	static void Run(params string[] commands)
 	{
 		foreach (string command in commands)
