@@ -161,6 +161,35 @@ public class GameTests
 		Assert.Contains("sound: Pianola stops", heard);
 	}
 
+	[Fact]
+	public void WallsFromTheTopRowAndTheRightColumnAreSetOnTheirOwnTiles()
+	{
+		StartAndLookDown();
+		Run("key Tab");
+		Click(0, 3, "point");
+		Click(0, 3);
+		Assert.Equal(new Vector2(3, 5), Walls()[0].position);
+		Run("key Tab");
+		Click(3, 0, "rclick");
+		Click(3, 0);
+		Assert.DoesNotContain(heard, line => line.StartsWith("exception"));
+		Assert.True(Tile(0, 3).xWallUp && Tile(0, 2).xWallUp && Tile(1, 3).xWallDown && Tile(1, 2).xWallDown);
+		Assert.True(Tile(2, -1).yWallUp && Tile(3, -1).yWallUp && Tile(2, 0).yWallDown && Tile(3, 0).yWallDown);
+	}
+
+	[Fact]
+	public void WallsCollideOnlyOnTheirOwnLine()
+	{
+		StartAndLookDown();
+		Run("key Tab");
+		Click(-3, 0, "point", 8);
+		Click(-3, 0, "click", 8);
+		Run("key Tab");
+		Assert.NotEqual(-6.25f, Walls()[1].transform.position.x);
+		Click(-2, 1, "point", 8);
+		Assert.Equal(-3.75f, Walls()[1].transform.position.x);
+	}
+
 	static void Run(params string[] commands)
 	{
 		foreach (string command in commands)

@@ -347,12 +347,12 @@ public class GameController : MonoBehaviour {
 			}
 			else if (posOfTile.y==3&&posOfTile.x!=3)
 			{
-				newWall.GetComponent<WallController>().position = new Vector2(x-1>=0?x-1:x,y-1);
+				newWall.GetComponent<WallController>().position = new Vector2(x,y-1);
 				if (isCollidingToWall(newWall))
 					return;
 				
 				newWall.transform.position = new Vector3(tilePositionX+(tileSizeX+newWallSizeX)/2, newWall.collider.bounds.size.y/2, tilePositionZ-(tileSizeZ+newWallSizeZ)/2 +tileSizeZ);
-				refTileForWall = tileMatrix[x,y];
+				refTileForWall = tileMatrix[x+1,y-1];
 			}
 		}
 		else
@@ -383,7 +383,7 @@ public class GameController : MonoBehaviour {
 					return;
 
 				newWall.transform.position = new Vector3(tilePositionX-(tileSizeX-newWallSizeX)/2 - (newWallSizeX - tileSizeX), (boardPrefab.collider.bounds.size.y + newWall.collider.bounds.size.y)/2, tilePositionZ-(tileSizeZ+newWallSizeZ)/2);
-				refTileForWall = tileMatrix[x,y];
+				refTileForWall = tileMatrix[x-1,y-1];
 			}
 		}
 	}
@@ -436,14 +436,14 @@ public class GameController : MonoBehaviour {
 				{
 					if (newWall.GetComponent<WallController>().direction == WallController.directions.VERTICAL)
 					{
-						if (Mathf.Abs(newWall.GetComponent<WallController>().position.y-wall.GetComponent<WallController>().position.y) == 1)
+						if (newWall.GetComponent<WallController>().position.x==wall.GetComponent<WallController>().position.x && Mathf.Abs(newWall.GetComponent<WallController>().position.y-wall.GetComponent<WallController>().position.y) <= 1)
 						{
 							return true;
 						}
 					}
 					else
 					{
-						if (Mathf.Abs(newWall.GetComponent<WallController>().position.x-wall.GetComponent<WallController>().position.x)==1)
+						if (newWall.GetComponent<WallController>().position.y==wall.GetComponent<WallController>().position.y && Mathf.Abs(newWall.GetComponent<WallController>().position.x-wall.GetComponent<WallController>().position.x)<=1)
 						{
 							return true;
 						}
