@@ -121,7 +121,9 @@ public class GameTests
 		StartAndLookDown();
 		Click(-3, 0);
 		Click(3, 0);
-		Run("key Tab", "key Tab");
+		Run("key Tab");
+		Click(-3, 0);
+		Run("key Tab");
 		Assert.Empty(Walls());
 		Run("key Tab");
 		Click(-3, 0, "point", 8);
@@ -130,6 +132,8 @@ public class GameTests
 		Assert.Equal(8, RedWallsInHud());
 		Assert.True(Drawn("texture texBluePlayer"));
 		Run("key Tab");
+		Click(3, 0);
+		Assert.Equal(2, Walls().Count);
 		Click(-3, 0, "rclick", 0, 8);
 		Click(-3, 0, "click", 0, 8);
 		Assert.Equal(WallController.directions.HORIZONTAL, Walls()[1].direction);
@@ -188,6 +192,9 @@ public class GameTests
 		Assert.NotEqual(-6.25f, Walls()[1].transform.position.x);
 		Click(-2, 1, "point", 8);
 		Assert.Equal(-3.75f, Walls()[1].transform.position.x);
+		Click(-3, 1, "point", 8);
+		Click(-3, 1, "click", 8);
+		Assert.Equal(new Vector2(1, 4), Walls()[1].position);
 	}
 
 	static void Run(params string[] commands)

@@ -73,6 +73,7 @@ public class GameController : MonoBehaviour {
 				switchOffAllTiles();
 				pickedPlayer = null;
 				vertical = true;
+				refTileForWall = null;
 			}
 		}
 		else
@@ -268,7 +269,7 @@ public class GameController : MonoBehaviour {
 			newWall.transform.Rotate(new Vector3 (0,90,0));
 			vertical = !vertical;
 		}
-		else if (Input.GetMouseButtonDown(0))
+		else if (Input.GetMouseButtonDown(0) && refTileForWall != null)
 		{
 			walls.Add (newWall);
 			newWall = Instantiate(wallPrefab, new Vector3(0,0,0), Quaternion.identity) as GameObject;
@@ -319,6 +320,7 @@ public class GameController : MonoBehaviour {
 		float tilePositionZ = toTile.transform.position.z;
 
 		Vector2 posOfTile = toTile.GetComponent<TileController>().position;
+		Vector2 lockedPosition = newWall.GetComponent<WallController>().position;
 
 		// Position in indexes
 		int x = (int)toTile.GetComponent<TileController>().position.x+3;
@@ -331,7 +333,10 @@ public class GameController : MonoBehaviour {
 			{
 				newWall.GetComponent<WallController>().position = new Vector2(x-1>=0?x-1:x,y);
 				if (isCollidingToWall(newWall))
+				{
+					newWall.GetComponent<WallController>().position = lockedPosition;
 					return;
+				}
 
 				newWall.transform.position = new Vector3(tilePositionX-(tileSizeX+newWallSizeX)/2, newWall.collider.bounds.size.y/2, tilePositionZ-(tileSizeZ-newWallSizeZ)/2);
 				refTileForWall = tileMatrix[x,y];
@@ -340,7 +345,10 @@ public class GameController : MonoBehaviour {
 			{
 				newWall.GetComponent<WallController>().position = new Vector2(x,y);
 				if (isCollidingToWall(newWall))
+				{
+					newWall.GetComponent<WallController>().position = lockedPosition;
 					return;
+				}
 				
 				newWall.transform.position = new Vector3(tilePositionX+(tileSizeX+newWallSizeX)/2, newWall.collider.bounds.size.y/2, tilePositionZ-(tileSizeZ-newWallSizeZ)/2);
 				refTileForWall = tileMatrix[x+1,y];
@@ -349,7 +357,10 @@ public class GameController : MonoBehaviour {
 			{
 				newWall.GetComponent<WallController>().position = new Vector2(x,y-1);
 				if (isCollidingToWall(newWall))
+				{
+					newWall.GetComponent<WallController>().position = lockedPosition;
 					return;
+				}
 				
 				newWall.transform.position = new Vector3(tilePositionX+(tileSizeX+newWallSizeX)/2, newWall.collider.bounds.size.y/2, tilePositionZ-(tileSizeZ+newWallSizeZ)/2 +tileSizeZ);
 				refTileForWall = tileMatrix[x+1,y-1];
@@ -362,7 +373,10 @@ public class GameController : MonoBehaviour {
 			{
 				newWall.GetComponent<WallController>().position = new Vector2(x,y-1>=0?y-1:y);
 				if (isCollidingToWall(newWall))
+				{
+					newWall.GetComponent<WallController>().position = lockedPosition;
 					return;
+				}
 
 				newWall.transform.position = new Vector3(tilePositionX-(tileSizeX-newWallSizeX)/2, (boardPrefab.collider.bounds.size.y + newWall.collider.bounds.size.y)/2, tilePositionZ-(tileSizeZ+newWallSizeZ)/2);
 				refTileForWall = tileMatrix[x,y-1];
@@ -371,7 +385,10 @@ public class GameController : MonoBehaviour {
 			{
 				newWall.GetComponent<WallController>().position = new Vector2(x,y);
 				if (isCollidingToWall(newWall))
+				{
+					newWall.GetComponent<WallController>().position = lockedPosition;
 					return;
+				}
 
 				newWall.transform.position = new Vector3(tilePositionX-(tileSizeX-newWallSizeX)/2, (boardPrefab.collider.bounds.size.y + newWall.collider.bounds.size.y)/2, tilePositionZ+(tileSizeZ+newWallSizeZ)/2);
 				refTileForWall = tileMatrix[x,y];
@@ -380,7 +397,10 @@ public class GameController : MonoBehaviour {
 			{
 				newWall.GetComponent<WallController>().position = new Vector2(x-1,y-1>=0?y-1:y);
 				if (isCollidingToWall(newWall))
+				{
+					newWall.GetComponent<WallController>().position = lockedPosition;
 					return;
+				}
 
 				newWall.transform.position = new Vector3(tilePositionX-(tileSizeX-newWallSizeX)/2 - (newWallSizeX - tileSizeX), (boardPrefab.collider.bounds.size.y + newWall.collider.bounds.size.y)/2, tilePositionZ-(tileSizeZ+newWallSizeZ)/2);
 				refTileForWall = tileMatrix[x-1,y-1];
